@@ -1,0 +1,4 @@
+public class HomeKey
+{
+	public static bool handAd;
+}
