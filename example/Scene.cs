@@ -54,16 +54,15 @@ public class Scene
 		hud.objBtMount.AddComponent<UIButton>();
 		foreach (NewUIItemPackageEntry entry in hud.itemEntrys)
 			entry.SetUnselected();
-		for (int i = 2; i < 6; i++)
-			roots[i].SetActive(false);
-		foreach (GameObject go in new[] { hud.statusHealth, hud.statusFood, hud.objBtJump, hud.objBtMount })
+		// 开始时关着的界面 (背包, 商店, 确认, 暂停) 和 HUD 部件
+		foreach (GameObject go in roots.GetRange(2, 4).Concat(new[] { hud.statusHealth, hud.statusFood, hud.objBtJump, hud.objBtMount }))
 			go.SetActive(false);
 		hud.dropPercentageMask.enabled = hud.missionHint.enabled = hud.bossHealthBack.enabled = hud.bossHealthFore.enabled = hud.imgDismount.enabled = false;
 
 		WorldInfoManager.worldInfoList.Add(new WorldInfo { id = GlobalData.worldID });
 		foreach (string message in new[] { "Awake", "Start" })
 			foreach (GameObject root in roots)
-				foreach (var node in Tree(root, root.name, true).ToList())
+				foreach (var node in Tree(root, root.name, true))
 					node.go.SendMessage(message);
 	}
 
