@@ -37,13 +37,13 @@ public class NewUIPlayerStatus : MonoBehaviour {
 	}
 	
 	public void SetFoodLevel(int food){
-		foodLevel.fillAmount = food / MAX_HEALTH_LEVEL;
+		foodLevel.fillAmount = food / MAX_FOOD_LEVEL;
 		if(extraPlayerStatus != null)
 			extraPlayerStatus.SetFoodLevel(food);
 	}
 	
 	public void SetHealthLevel(int health){
-		healthLevel.fillAmount = health / MAX_FOOD_LEVEL;
+		healthLevel.fillAmount = health / MAX_HEALTH_LEVEL;
 		if(HealthValue != null)
 			HealthValue.text = string.Empty + healthLevel.fillAmount*100;
 		if(extraPlayerStatus != null)
