@@ -324,15 +324,15 @@ public class NewUIPlaying : NewUIBase
 		World.instance.CancelDropItem();
 	}
 	
-	public void SetBossHealth(float radio)
+	public void SetBossHealth(float ratio)
 	{
-		bossHealthFore.fillAmount = radio;
+		bossHealthFore.fillAmount = ratio;
 	}
 	
-	public void SetBossHealthVisibility(bool visiable)
+	public void SetBossHealthVisibility(bool visible)
 	{
-		bossHealthFore.enabled = visiable;
-		bossHealthBack.enabled = visiable;
+		bossHealthFore.enabled = visible;
+		bossHealthBack.enabled = visible;
 	}
 	
 	public enum MountState
