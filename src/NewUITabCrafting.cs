@@ -59,7 +59,7 @@ public class NewUITabCrafting : NewUITabBase
 			else if(!compound.IsDrawingOK() && compound.drawingID >= 0)
 			{
 				CompoundDrawing drawing = GlobalData.drawingArray[compound.drawingID];
-				GameSceneController.instance.uiPurchaseComfirmation.Show(GlobalStringManager.dict["purchase_buy_drawing"],drawing.price,drawing.moneyType,UnlockCurrentSelectCoumpound,JumpType.Drawing);
+				GameSceneController.instance.uiPurchaseComfirmation.Show(GlobalStringManager.dict["purchase_buy_drawing"],drawing.price,drawing.moneyType,UnlockCurrentSelectCompound,JumpType.Drawing);
 			}
 			
 		}
@@ -310,7 +310,7 @@ public class NewUITabCrafting : NewUITabBase
 		itemList.ResetPosition();
 	}
 	
-	private void UnlockCurrentSelectCoumpound()
+	private void UnlockCurrentSelectCompound()
 	{
 		if(itemListSelect >=0)
 		{
