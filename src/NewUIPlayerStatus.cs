@@ -60,7 +60,7 @@ public class NewUIPlayerStatus : MonoBehaviour {
 		bool oxygenState = (oxygen < World.instance.player.skillManager.MaxOxygenLevel);
 		oxygenLevel.enabled = oxygenState;
 		oxygenBack.enabled = oxygenState;
-		oxygenLevel.fillAmount = (float)oxygen / (float)World.instance.player.skillManager.MaxOxygenLevel;
+		oxygenLevel.fillAmount = (float)oxygen / World.instance.player.skillManager.MaxOxygenLevel;
 	}
 	
 }

@@ -280,7 +280,7 @@ public class NewUIPlaying : NewUIBase
 					if(entry.maxDurability > 0 && entry.maxDurability != entry.durability)
 					{
 						itemEntrys[i].durabilityBar.Show();
-						itemEntrys[i].durabilityBar.SetDurability((float)entry.durability/(float)entry.maxDurability);
+						itemEntrys[i].durabilityBar.SetDurability((float)entry.durability/entry.maxDurability);
 					}
 					else
 					{
