@@ -441,13 +441,13 @@ public class NewUIPlaying : NewUIBase
 	public void ShowInAppPurchaseCoin()
 	{
 		GameSceneController.instance.uiInAppPurchase.Show(MoneyType.Coin, RefreshMoney);
-		Platform.FlurryPurchaseJump(0);
+		Platform.FlurryPurchaseJump((int)JumpType.Coin);
 	}
 	
 	public void ShowInAppPurchaseGem()
 	{
 		GameSceneController.instance.uiInAppPurchase.Show(MoneyType.Gem, RefreshMoney);
-		Platform.FlurryPurchaseJump(1);
+		Platform.FlurryPurchaseJump((int)JumpType.Gem);
 	}
 	
 	public void ShowJumpButton()
